@@ -80,7 +80,7 @@ public class GameWinController : MonoBehaviour {
         }
         // On the last forest level the next button takes the level sprite; its name is stored so
         // the double-coins panel can compare it with levelSpriteName.
-        if(Constants.selectedWorld == Constants.World.forest && sceneManager.level == sceneManager.forestLevels.Count-1)
+        if(Constants.selectedWorld == Constants.WORLDS.Forest && sceneManager.level == sceneManager.forestLevels.Count-1)
         {
             nextButton.GetComponent<Image>().sprite = levelSprtie;
         }

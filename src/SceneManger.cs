@@ -216,6 +216,7 @@ public class SceneManger : MonoBehaviour
 
     public void StartGameAfterTutorial()
     {
+        PlayerPrefs.SetInt("tutorialCompletePref", 1);
         tutorialPanel.SetActive(false);
 
         loadingPanel.SetActive(true);
