@@ -20,13 +20,19 @@ public abstract class GameTest
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsFile);
 		File.Delete(prefsFile);
 		Scenes.Register();
-		Engine.Boot(-1);
+		Start(-1);
+	}
+
+	// A new run of the app at a scene: its static state is new too.
+	protected static void Start(int scene)
+	{
 		Constants.selectedWorld = Constants.WORLDS.Forest;
 		Constants.SELECTED_LEVEL = 0;
 		Constants.isGameOver = false;
 		Constants.savingNumber = 0;
 		Constants.adsCounter = 0;
 		Constants.isSessonStart = false;
+		Engine.Boot(scene);
 	}
 
 	protected static GameObject Obj(string name) { return Engine.FindObject(name); }
@@ -37,7 +43,7 @@ public abstract class GameTest
 
 	protected static MenuSceneManager Menu()
 	{
-		Engine.Boot(0);
+		Start(0);
 		Engine.RunFrame();
 		return Find<MenuSceneManager>();
 	}

@@ -194,3 +194,20 @@ public class MenuTests : GameTest
 		Assert.True(Shown("MenuPanel") && Shown("MenuPlayer"));
 	}
 }
+
+public class MenuAdsTests : GameTest
+{
+	[Fact]
+	public void GoogleDailyVideoReachesTheGiftPanel()
+	{
+		PlayerPrefs.SetString("lastSeenPref", System.DateTime.Now.AddHours(-13).ToBinary().ToString());
+		Menu();
+		GoogleAdsController google = Find<GoogleAdsController>();
+		google.RequestDailyVideoAd();
+		Engine.RunFrame();
+		Assert.True(google.IsDailyVideoAdLoaded());
+		google.ShowDailyVideoAd();
+		Assert.Equal("200", TextOf("GiftCoins"));
+		Assert.Equal(1200, Constants.GetSavedCoins());
+	}
+}
