@@ -23,15 +23,14 @@ namespace GoogleMobileAds.Api
 
 	public class Reward : EventArgs { }
 
-	public class InterstitialAd
+	// What both ad types share: loading on the next frame, and the events around a shown ad.
+	public abstract class AdBase
 	{
-		bool loaded;
+		protected bool loaded;
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-		public InterstitialAd(string adUnitId) { }
-
-		public void LoadAd(AdRequest request)
+		protected void LoadNextFrame()
 		{
 			Engine.nextFrame.Add(() =>
 			{
@@ -42,45 +41,43 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded() { return loaded; }
 
-		public void Show()
+		protected void Show(string kind, Action whileOpen)
 		{
-			Console.WriteLine("Google ads: interstitial shown");
+			Console.WriteLine("Google ads: " + kind + " shown");
 			loaded = false;
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
+			whileOpen();
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
+	}
+
+	public class InterstitialAd : AdBase
+	{
+		public InterstitialAd(string adUnitId) { }
+
+		public void LoadAd(AdRequest request) { LoadNextFrame(); }
+
+		public void Show() { Show("interstitial", () => { }); }
 
 		public void Destroy() { loaded = false; }
 	}
 
-	public class RewardBasedVideoAd
+	public class RewardBasedVideoAd : AdBase
 	{
-		bool loaded;
 		public static RewardBasedVideoAd Instance { get; internal set; } = new RewardBasedVideoAd();
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdCompleted, OnAdClosed, OnAdLeavingApplication;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdStarted, OnAdCompleted;
 		public event EventHandler<Reward> OnAdRewarded;
 
-		public void LoadAd(AdRequest request, string adUnitId)
-		{
-			Engine.nextFrame.Add(() =>
-			{
-				loaded = true;
-				OnAdLoaded?.Invoke(this, EventArgs.Empty);
-			});
-		}
-
-		public bool IsLoaded() { return loaded; }
+		public void LoadAd(AdRequest request, string adUnitId) { LoadNextFrame(); }
 
 		public void Show()
 		{
-			Console.WriteLine("Google ads: rewarded video shown");
-			loaded = false;
-			OnAdOpening?.Invoke(this, EventArgs.Empty);
-			OnAdStarted?.Invoke(this, EventArgs.Empty);
-			OnAdRewarded?.Invoke(this, new Reward());
-			OnAdCompleted?.Invoke(this, EventArgs.Empty);
-			OnAdClosed?.Invoke(this, EventArgs.Empty);
+			Show("rewarded video", () =>
+			{
+				OnAdStarted?.Invoke(this, EventArgs.Empty);
+				OnAdRewarded?.Invoke(this, new Reward());
+				OnAdCompleted?.Invoke(this, EventArgs.Empty);
+			});
 		}
 	}
 }
