@@ -54,7 +54,6 @@ public class LevelWinDoubleCoinsController : MonoBehaviour
 
     public void ShowDoubleCoinsCeleb()
     {
-        int coinsToSave = coins;
         if (Constants.CanPlaySound())
         {
             this.GetComponent<AudioSource>().Play();

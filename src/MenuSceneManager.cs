@@ -203,7 +203,6 @@ public class MenuSceneManager : MonoBehaviour
     public void ClickOnStartBtn()
     {
         int currentLevelNumber = 0;
-        int selectedLevelNumber = 0;
         //check if any level is completed then start the level afterthat level number.
         if (Constants.GetLastSavedLevel() != null)
         {

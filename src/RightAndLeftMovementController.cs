@@ -69,7 +69,7 @@ public class RightAndLeftMovementController : MonoBehaviour
     {
 
         // Matches any tag containing "player" in any letter case.
-        if (coll.gameObject.tag.ToLower().ToString().Contains("Player".ToLower()))
+        if (coll.gameObject.tag.ToLower().Contains("Player".ToLower()))
         {
             isColliding = true;
 
@@ -86,7 +86,7 @@ public class RightAndLeftMovementController : MonoBehaviour
 
     private void OnCollisionExit2D(Collision2D coll)
     {
-        if (coll.gameObject.tag.ToLower().ToString().Contains("Player".ToLower()))
+        if (coll.gameObject.tag.ToLower().Contains("Player".ToLower()))
         {
             isColliding = false;
 

@@ -139,10 +139,7 @@ public class SceneManger : MonoBehaviour
 
         // The avatar sprite is matched to the skin by its asset name. It is null when no sprite
         // has that name.
-        Sprite sprite = playerAvatarList.Find(x => x.name == skin);
-
-
-        playerAvatar.sprite = sprite;
+        playerAvatar.sprite = playerAvatarList.Find(x => x.name == skin);
 
 
     }
@@ -702,7 +699,7 @@ public class SceneManger : MonoBehaviour
 
     public void SaveMeAfterSaveClick()
     {
-        GameObject respawnGO = Instantiate(respawningParticles, Camera.main.transform.position, Quaternion.identity) as GameObject;
+        GameObject respawnGO = Instantiate(respawningParticles, Camera.main.transform.position, Quaternion.identity);
         respawnGO.transform.parent = mainCamera.transform;
 
 
