@@ -164,21 +164,21 @@ public class GameWinController : MonoBehaviour {
             firstStar.SetActive(true);
             if (Constants.CanPlaySound())
             {
-                Instantiate(starSoundObject, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(starSoundObject, Vector3.zero, Quaternion.identity);
             }
         }else if(!secondStar.activeSelf && sceneManager.StarsToshow > 1 && sceneManager.StarsToshow <= 3)
         {
             secondStar.SetActive(true);
             if (Constants.CanPlaySound())
             {
-                Instantiate(starSoundObject, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(starSoundObject, Vector3.zero, Quaternion.identity);
             }
         }else if(!thirdStar.activeSelf && sceneManager.StarsToshow == 3)
         {
             thirdStar.SetActive(true);
             if (Constants.CanPlaySound())
             {
-                Instantiate(starSoundObject, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(starSoundObject, Vector3.zero, Quaternion.identity);
             }
         }else if(!homeButton.activeSelf)
         {

@@ -247,7 +247,7 @@ public class SceneManger : MonoBehaviour
         // Resets a left-facing player (y rotation of 180) to face right.
         if (player.transform.eulerAngles.y == 180)
         {
-            player.transform.eulerAngles = new Vector3(0, 0, 0);
+            player.transform.eulerAngles = Vector3.zero;
         }
 
 

@@ -101,13 +101,11 @@ public class LevelObjectTests : GameTest
 		GameObject first = pooler.SpawnObject("GunSound", new Vector3(1, 2, 0), Quaternion.identity);
 		Assert.True(first.activeSelf);
 		Assert.Equal(new Vector3(1, 2, 0), first.transform.position);
-		Assert.NotSame(first, pooler.SpawnObject("GunSound", Vector3Zero, Quaternion.identity));
-		pooler.SpawnObject("GunSound", Vector3Zero, Quaternion.identity);
-		Assert.Same(first, pooler.SpawnObject("GunSound", Vector3Zero, Quaternion.identity));
-		Assert.Null(pooler.SpawnObject("Bullet", Vector3Zero, Quaternion.identity));
+		Assert.NotSame(first, pooler.SpawnObject("GunSound", Vector3.zero, Quaternion.identity));
+		pooler.SpawnObject("GunSound", Vector3.zero, Quaternion.identity);
+		Assert.Same(first, pooler.SpawnObject("GunSound", Vector3.zero, Quaternion.identity));
+		Assert.Null(pooler.SpawnObject("Bullet", Vector3.zero, Quaternion.identity));
 	}
-
-	static readonly Vector3 Vector3Zero = new Vector3(0, 0, 0);
 
 	[Fact]
 	public void GunSoundPlaysTheSelectedWeaponAndSwitchesOffAfterItsClip()
@@ -115,7 +113,7 @@ public class LevelObjectTests : GameTest
 		PlayerPrefs.SetString("weapenSelected", "3");
 		PlayerPrefs.SetFloat("soundFxVolume", 0.4f);
 		Playing();
-		GameObject sound = ObjectPooler.singletonObjectPooler.SpawnObject("GunSound", Vector3Zero, Quaternion.identity);
+		GameObject sound = ObjectPooler.singletonObjectPooler.SpawnObject("GunSound", Vector3.zero, Quaternion.identity);
 		AudioSource source = sound.GetComponent<AudioSource>();
 		Assert.Equal("BigGunFire", source.clip.name);
 		Assert.Equal(0.4f, source.volume);
