@@ -25,7 +25,7 @@ public class GameWinController : MonoBehaviour {
     public Sprite homeSprite;
     string nextBtnSpriteName, levelSpriteName;
 
-    void StartWiningProcess()
+    void StartWinningProcess()
     {
         // Level 19 gets the home sprite so its home button goes back to scene 0; other levels go
         // to scene 1 in ClickOnHomeBtn.
@@ -88,7 +88,7 @@ public class GameWinController : MonoBehaviour {
     }
     void OnEnable()
     {
-        StartWiningProcess();
+        StartWinningProcess();
         
     }
 	

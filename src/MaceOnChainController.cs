@@ -43,35 +43,35 @@ public class MaceOnChainController : MonoBehaviour
     void ShowPlayerHurtBlood(bool isLeft, Vector3 position)
     {
         int randomNum = Random.Range(1, 3);
-        Vector3 newPostion = position;
+        Vector3 newPosition = position;
         if (isLeft)
         {
-            newPostion = transform.position;
+            newPosition = transform.position;
         }
         else
         {
-            newPostion = transform.position;
+            newPosition = transform.position;
         }
 
         switch (randomNum)
         {
             case 1:
                 {
-                    Instantiate(hurtBlood, newPostion, Quaternion.identity);
+                    Instantiate(hurtBlood, newPosition, Quaternion.identity);
                     break;
                 }
             case 2:
                 {
-                    Instantiate(hurtBlood, newPostion, Quaternion.identity);
-                    Instantiate(hurtBlood, newPostion, Quaternion.identity);
+                    Instantiate(hurtBlood, newPosition, Quaternion.identity);
+                    Instantiate(hurtBlood, newPosition, Quaternion.identity);
                     break;
 
                 }
             case 3:
                 {
-                    Instantiate(hurtBlood, newPostion, Quaternion.identity);
-                    Instantiate(hurtBlood, newPostion, Quaternion.identity);
-                    Instantiate(hurtBlood, newPostion, Quaternion.identity);
+                    Instantiate(hurtBlood, newPosition, Quaternion.identity);
+                    Instantiate(hurtBlood, newPosition, Quaternion.identity);
+                    Instantiate(hurtBlood, newPosition, Quaternion.identity);
                     break;
 
                 }

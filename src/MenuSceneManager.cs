@@ -244,7 +244,7 @@ public class MenuSceneManager : MonoBehaviour
 
     void StartGameScene()
     {
-        StartCoroutine(LoadAsyckLevel());
+        StartCoroutine(LoadAsyncLevel());
     }
 
     void SetLoadingLevel(int level)
@@ -280,7 +280,7 @@ public class MenuSceneManager : MonoBehaviour
     }
 
     //load level scene async.
-    IEnumerator LoadAsyckLevel()
+    IEnumerator LoadAsyncLevel()
     {
 
         async = SceneManager.LoadSceneAsync(2);

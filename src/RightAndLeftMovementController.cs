@@ -17,7 +17,7 @@ public class RightAndLeftMovementController : MonoBehaviour
 
     public float speed = 0.3f;
 
-    GameObject playerObejct;
+    GameObject playerObject;
     private bool isColliding = false;
 
 
@@ -30,7 +30,7 @@ public class RightAndLeftMovementController : MonoBehaviour
 
         if (!Constants.isGameOver)
         {
-            playerObejct = GameObject.FindGameObjectWithTag("Player");
+            playerObject = GameObject.FindGameObjectWithTag("Player");
         }
 
     }
@@ -75,9 +75,9 @@ public class RightAndLeftMovementController : MonoBehaviour
 
             // Parenting the player to the platform makes the player ride along with it. Only done
             // when the player has no parent, so an existing parent is never replaced.
-            if (playerObejct.transform.parent == null)
+            if (playerObject.transform.parent == null)
             {
-                playerObejct.transform.parent = this.gameObject.transform;
+                playerObject.transform.parent = this.gameObject.transform;
             }
 
         }
@@ -91,9 +91,9 @@ public class RightAndLeftMovementController : MonoBehaviour
             isColliding = false;
 
             // Unparents the player on leaving, whatever the parent is at that moment.
-            if (playerObejct.transform.parent != null)
+            if (playerObject.transform.parent != null)
             {
-                playerObejct.transform.parent = null;
+                playerObject.transform.parent = null;
             }
 
         }

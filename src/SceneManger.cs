@@ -122,9 +122,9 @@ public class SceneManger : MonoBehaviour
 
             levelObject.SetActive(true);
 
-            EnvoirentmentController enviromentController = levelObject.GetComponent<EnvoirentmentController>();
-            currentLevelCoinNumber = enviromentController.coinsNumber;
-            currentLevelEnemiesNumber = enviromentController.enemiesNumber;
+            EnvoirentmentController environmentController = levelObject.GetComponent<EnvoirentmentController>();
+            currentLevelCoinNumber = environmentController.coinsNumber;
+            currentLevelEnemiesNumber = environmentController.enemiesNumber;
 
             levelSoundController.PlayForestLevelMusic();
         }
@@ -236,9 +236,9 @@ public class SceneManger : MonoBehaviour
             levelObject.SetActive(true);
 
 
-            EnvoirentmentController enviromentController = levelObject.GetComponent<EnvoirentmentController>();
-            currentLevelCoinNumber = enviromentController.coinsNumber;
-            currentLevelEnemiesNumber = enviromentController.enemiesNumber;
+            EnvoirentmentController environmentController = levelObject.GetComponent<EnvoirentmentController>();
+            currentLevelCoinNumber = environmentController.coinsNumber;
+            currentLevelEnemiesNumber = environmentController.enemiesNumber;
             levelSoundController.PlayForestLevelMusic();
         }
 
@@ -779,10 +779,10 @@ public class SceneManger : MonoBehaviour
         gameWinPanel.SetActive(false);
         gameOverPanel.SetActive(false);
 
-        StartCoroutine(LoadAsyckLevel());
+        StartCoroutine(LoadAsyncLevel());
     }
 
-    IEnumerator LoadAsyckLevel()
+    IEnumerator LoadAsyncLevel()
     {
 
         // Reloads the level scene by build index 2. The loading bar follows async progress.
