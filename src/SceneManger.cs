@@ -429,6 +429,7 @@ public class SceneManger : MonoBehaviour
 
         currentLevelCoinNumber = 0;
         coinsGained = 0;
+        enemiesKilled = 0;
         coinToShow = 0;
 
         if (Constants.selectedWorld == Constants.WORLDS.Forest)
@@ -443,6 +444,9 @@ public class SceneManger : MonoBehaviour
                 Constants.SELECTED_LEVEL = level;
                 levelObject = forestLevels[level];
                 levelObject.SetActive(true);
+                EnvoirentmentController environmentController = levelObject.GetComponent<EnvoirentmentController>();
+                currentLevelCoinNumber = environmentController.coinsNumber;
+                currentLevelEnemiesNumber = environmentController.enemiesNumber;
                 startPosition = levelObject.transform.GetChild(0).gameObject;
                 player.transform.position = new Vector3(startPosition.transform.position.x, startPosition.transform.position.y, -1);
                 player.SetActive(true);
@@ -670,6 +674,11 @@ public class SceneManger : MonoBehaviour
 
                     SaveMeAfterSaveClick();
                 }
+
+                else
+                {
+                    GameOver();
+                }
             }
         }
 
@@ -765,6 +774,7 @@ public class SceneManger : MonoBehaviour
 
     public void ClickOnCancelBtn(GameObject saveMePanel)
     {
+        CancelInvoke("DiscountSavingTime");
         GameOver();
         saveMePanel.SetActive(false);
     }
