@@ -15,7 +15,8 @@ public class RightAndLeftMovementController : MonoBehaviour
 
     public bool isRight = true;
 
-    public float speed = 0.3f;
+    // Units per second: 0.3 a frame at the game's 64 frames a second.
+    public float speed = 19.2f;
 
     GameObject playerObject;
     private bool isColliding = false;
@@ -43,8 +44,9 @@ public class RightAndLeftMovementController : MonoBehaviour
         if (isRight)
         {
             // MoveTowards never overshoots, so x eventually lands exactly on pointB's x and the
-            // exact Equals check below can succeed. Speed is per frame, not scaled by deltaTime.
-            transform.position = Vector3.MoveTowards(transform.position, pointB.position, speed);
+            // exact Equals check below can succeed. The step is scaled by deltaTime, so the platform
+            // stops while game time is paused.
+            transform.position = Vector3.MoveTowards(transform.position, pointB.position, speed * Time.deltaTime);
 
             // currentPoint was taken before this frame's move, so the turn happens one frame after
             // the end point is reached.
@@ -56,7 +58,7 @@ public class RightAndLeftMovementController : MonoBehaviour
 
         else
         {
-            transform.position = Vector3.MoveTowards(transform.position, pointA.position, speed);
+            transform.position = Vector3.MoveTowards(transform.position, pointA.position, speed * Time.deltaTime);
 
             if (currentPoint.Equals(pointAPosition))
             {
