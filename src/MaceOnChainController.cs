@@ -42,7 +42,7 @@ public class MaceOnChainController : MonoBehaviour
 
     void ShowPlayerHurtBlood(bool isLeft, Vector3 position)
     {
-        int randomNum = Random.Range(1, 3);
+        int randomNum = Random.Range(1, 4);
         Vector3 newPosition = position;
         if (isLeft)
         {
