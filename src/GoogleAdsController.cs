@@ -18,6 +18,8 @@ public class GoogleAdsController : MonoBehaviour {
     private RewardBasedVideoAd dailyVideoRewardAd;
     private RewardBasedVideoAd doubleCoinsVideoAd;
     private RewardBasedVideoAd saveMeVideoAd;
+    // The rewarded slot whose video was shown last, so only that slot pays its reward.
+    private string shownRewardedVideoId;
     private SceneManger sceneManger;
     private void Start()
     {
@@ -28,8 +30,12 @@ public class GoogleAdsController : MonoBehaviour {
     //Request Interstitial Ad
     public void RequestInterstitial()
     {
-        // A new interstitial is built for each request, so each request adds a fresh set of
-        // listeners.
+        // A new interstitial is built for each request, with a fresh set of listeners, and the one
+        // it replaces is destroyed.
+        if (interstitialAd != null)
+        {
+            interstitialAd.Destroy();
+        }
         interstitialAd = new InterstitialAd(GAME_OVER_INTERSTITIAL_ID);
         interstitialAd.OnAdClosed += HandleOnClosed;
         interstitialAd.OnAdFailedToLoad += HandleOnFailed;
@@ -96,10 +102,21 @@ public class GoogleAdsController : MonoBehaviour {
     public void RequestDailyVideoAd()
     {
         // All three rewarded fields take the same RewardBasedVideoAd.Instance, so loading one slot
-        // replaces what another slot loaded. Their listeners all attach to that one object.
+        // replaces what another slot loaded. Their listeners all attach to that one object, and
+        // each slot's reward handlers act only when that slot showed the video.
         dailyVideoRewardAd = RewardBasedVideoAd.Instance;
         AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build();
         dailyVideoRewardAd.LoadAd(request, DAILY_GIFT_VIDEO_ID);
+
+        //Removing the listeners of an earlier request, so each is attached once
+        dailyVideoRewardAd.OnAdClosed -= DailyVideoRewardAd_OnAdClosed;
+        dailyVideoRewardAd.OnAdLoaded -= DailyVideoRewardAd_OnAdLoaded;
+        dailyVideoRewardAd.OnAdOpening -= DailyVideoRewardAd_OnAdOpening;
+        dailyVideoRewardAd.OnAdStarted -= DailyVideoRewardAd_OnAdStarted;
+        dailyVideoRewardAd.OnAdRewarded -= DailyVideoRewardAd_OnAdRewarded;
+        dailyVideoRewardAd.OnAdCompleted -= DailyVideoRewardAd_OnAdCompleted;
+        dailyVideoRewardAd.OnAdFailedToLoad -= DailyVideoRewardAd_OnAdFailedToLoad;
+        dailyVideoRewardAd.OnAdLeavingApplication -= DailyVideoRewardAd_OnAdLeavingApplication;
 
         //Adding Listeners
         dailyVideoRewardAd.OnAdClosed += DailyVideoRewardAd_OnAdClosed;
@@ -136,7 +153,7 @@ public class GoogleAdsController : MonoBehaviour {
     private void DailyVideoRewardAd_OnAdStarted(object sender, System.EventArgs e)
     {
         // The daily gift is doubled as soon as the video starts, not when the reward event fires.
-        if(dailyGiftController!=null)
+        if(dailyGiftController!=null && shownRewardedVideoId == DAILY_GIFT_VIDEO_ID)
         {
             dailyGiftController.DoubleCoins();
         }
@@ -168,6 +185,7 @@ public class GoogleAdsController : MonoBehaviour {
     {
         if(dailyVideoRewardAd.IsLoaded())
         {
+            shownRewardedVideoId = DAILY_GIFT_VIDEO_ID;
             dailyVideoRewardAd.Show();
         }
     }
@@ -190,6 +208,16 @@ public class GoogleAdsController : MonoBehaviour {
         doubleCoinsVideoAd = RewardBasedVideoAd.Instance;
         AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build();
         doubleCoinsVideoAd.LoadAd(request, DOUBLE_COINS_REWARDED_ID);
+
+        //Removing the listeners of an earlier request, so each is attached once
+        doubleCoinsVideoAd.OnAdClosed -= DoubleCoinsVideoAd_OnAdClosed;
+        doubleCoinsVideoAd.OnAdLoaded -= DoubleCoinsVideoAd_OnAdLoaded;
+        doubleCoinsVideoAd.OnAdOpening -= DoubleCoinsVideoAd_OnAdOpening;
+        doubleCoinsVideoAd.OnAdStarted -= DoubleCoinsVideoAd_OnAdStarted;
+        doubleCoinsVideoAd.OnAdRewarded -= DoubleCoinsVideoAd_OnAdRewarded;
+        doubleCoinsVideoAd.OnAdCompleted -= DoubleCoinsVideoAd_OnAdCompleted;
+        doubleCoinsVideoAd.OnAdFailedToLoad -= DoubleCoinsVideoAd_OnAdFailedToLoad;
+        doubleCoinsVideoAd.OnAdLeavingApplication -= DoubleCoinsVideoAd_OnAdLeavingApplication;
 
         //Adding Listeners
         doubleCoinsVideoAd.OnAdClosed += DoubleCoinsVideoAd_OnAdClosed;
@@ -221,7 +249,10 @@ public class GoogleAdsController : MonoBehaviour {
     private void DoubleCoinsVideoAd_OnAdRewarded(object sender, Reward e)
     {
         // Coins are doubled only on the reward event, meaning the video was watched through.
-        levelWinDoubleCoinsController.ShowDoubleCoinsCeleb();
+        if (shownRewardedVideoId == DOUBLE_COINS_REWARDED_ID)
+        {
+            levelWinDoubleCoinsController.ShowDoubleCoinsCeleb();
+        }
     }
 
     private void DoubleCoinsVideoAd_OnAdStarted(object sender, System.EventArgs e)
@@ -260,6 +291,7 @@ public class GoogleAdsController : MonoBehaviour {
     {
         if (doubleCoinsVideoAd.IsLoaded())
         {
+            shownRewardedVideoId = DOUBLE_COINS_REWARDED_ID;
             doubleCoinsVideoAd.Show();
         }
     }
@@ -272,6 +304,16 @@ public class GoogleAdsController : MonoBehaviour {
         saveMeVideoAd = RewardBasedVideoAd.Instance;
         AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build();
         saveMeVideoAd.LoadAd(request, SAVE_ME_VIDEO_AD_ID);
+
+        //Removing the listeners of an earlier request, so each is attached once
+        saveMeVideoAd.OnAdClosed -= SaveMeVideoAd_OnAdClosed;
+        saveMeVideoAd.OnAdLoaded -= SaveMeVideoAd_OnAdLoaded;
+        saveMeVideoAd.OnAdOpening -= SaveMeVideoAd_OnAdOpening;
+        saveMeVideoAd.OnAdStarted -= SaveMeVideoAd_OnAdStarted;
+        saveMeVideoAd.OnAdRewarded -= SaveMeVideoAd_OnAdRewarded;
+        saveMeVideoAd.OnAdCompleted -= SaveMeVideoAd_OnAdCompleted;
+        saveMeVideoAd.OnAdFailedToLoad -= SaveMeVideoAd_OnAdFailedToLoad;
+        saveMeVideoAd.OnAdLeavingApplication -= SaveMeVideoAd_OnAdLeavingApplication;
 
         //Adding Listeners
         saveMeVideoAd.OnAdClosed += SaveMeVideoAd_OnAdClosed;
@@ -303,7 +345,10 @@ public class GoogleAdsController : MonoBehaviour {
     private void SaveMeVideoAd_OnAdRewarded(object sender, Reward e)
     {
         // The player is revived only on the reward event, not when the video opens or closes.
-        sceneManger.SaveMeAfterSaveClick();
+        if (shownRewardedVideoId == SAVE_ME_VIDEO_AD_ID)
+        {
+            sceneManger.SaveMeAfterSaveClick();
+        }
     }
 
     private void SaveMeVideoAd_OnAdStarted(object sender, System.EventArgs e)
@@ -342,6 +387,7 @@ public class GoogleAdsController : MonoBehaviour {
     {
         if (saveMeVideoAd.IsLoaded())
         {
+            shownRewardedVideoId = SAVE_ME_VIDEO_AD_ID;
             saveMeVideoAd.Show();
         }else
         {
