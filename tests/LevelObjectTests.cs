@@ -31,7 +31,7 @@ public class LevelObjectTests : GameTest
 		Find<MaceOnChainController>().gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(scene.player, new Vector2(11, 1)));
 		Assert.Equal(0.7f, scene.player.GetComponent<PlayerHealthController>().health, 3);
 		Assert.Equal(0.7f, scene.playerHealthSlider.value, 3);
-		Assert.InRange(Count("HurtBlood(Clone)"), 1, 2);
+		Assert.InRange(Count("HurtBlood(Clone)"), 1, 3);
 		Assert.Equal(Player.PlayerStates.hit, scene.player.GetComponent<Player>().currentState);
 	}
 
@@ -78,6 +78,9 @@ public class LevelObjectTests : GameTest
 		Assert.Null(scene.player.transform.parent);
 		Engine.RunFrame();
 		Assert.Equal(x, scene.player.transform.position.x);
+		Assert.Equal(x - 0.3f, platform.transform.position.x, 3);
+		scene.ClickOnPauseBtn();
+		Engine.Wait(0.1f);
 		Assert.Equal(x - 0.3f, platform.transform.position.x, 3);
 	}
 

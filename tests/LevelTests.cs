@@ -206,7 +206,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void NextLoadsTheNextLevel()
 	{
-		SceneManger scene = Clear(2, 10, 0);
+		SceneManger scene = Clear(2, 10, 2);
 		Find<GameWinController>().ClickOnNextBtn();
 		Assert.Equal(3, scene.level);
 		Assert.True(Shown("ForestLevel3") && Shown("LoadingPanel"));
@@ -215,6 +215,9 @@ public class LevelTests : GameTest
 		Assert.Empty(scene.player.GetComponent<TimeBody>().PointsInTime);
 		Engine.Wait(2);
 		Assert.True(Shown("LevelShowPanel"));
+		PlayerPrefs.SetInt("ratePref", 1);
+		scene.LevelCleared();
+		Assert.Equal("1", Constants.GetSavedLevel("3"));
 	}
 
 	[Fact]
@@ -304,7 +307,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void TheCountdownRunningOutOrCancelIsGameOver()
+	public void TheCountdownRunningOutCancelOrAReviveThatCannotBePaidIsGameOver()
 	{
 		SceneManger scene = Playing();
 		Hit(4);
@@ -318,6 +321,14 @@ public class LevelTests : GameTest
 		Hit(4);
 		scene.ClickOnCancelBtn(scene.savingPanel);
 		Assert.False(Shown("SavingPanel"));
+		Engine.Wait(0.6f);
+		Assert.True(Shown("GameOverPanel"));
+
+		// The free video was ready for the prompt but is gone at the click, and 500 coins are not there.
+		scene = Playing();
+		Hit(4);
+		UnityEngine.Advertisements.Advertisement.initialized = false;
+		scene.ClickOnSaveMeBtn();
 		Engine.Wait(0.6f);
 		Assert.True(Shown("GameOverPanel"));
 	}
@@ -373,14 +384,21 @@ public class LevelTests : GameTest
 		scene.ShowDoubleCoinsPanel();
 		GoogleAdsController google = scene.googleAdsController;
 		google.RequestDoubleCoinsVideoAd();
+		google.RequestDoubleCoinsVideoAd();
 		google.RequestSaveMeVideoAd();
 		Engine.RunFrame();
 		Assert.True(google.IsDoubleCoinsLoaded() && google.IsSaveMeAdLoaded());
 		scene.player.GetComponent<PlayerHealthController>().health = 0.1f;
 		google.ShowDoubleCoinsVideoAd();
 		Assert.True(Shown("SunBurst"));
+		Assert.Equal(1, Count("StarWinParticles(Clone)"));
+		Assert.Equal(0, Count("RespawningParticles(Clone)"));
+		Assert.False(google.IsSaveMeAdLoaded());
+		google.RequestSaveMeVideoAd();
+		Engine.RunFrame();
+		google.ShowSaveMeVideo();
 		Assert.Equal(1, Count("RespawningParticles(Clone)"));
 		Assert.Equal(1, scene.player.GetComponent<PlayerHealthController>().health);
-		Assert.False(google.IsSaveMeAdLoaded());
+		Assert.Equal(1, Count("StarWinParticles(Clone)"));
 	}
 }
